@@ -109,7 +109,7 @@ namespace RALRENO
 					e.Text = e.StartDate.ToString("MMMM, yyyy");
 				}
 			}
-			else if (e.TierPosition == AGCSA.E_TIERPOSITION.SP_MIDDLE)
+			else if (e.TierPosition == AGCSA.E_TIERPOSITION.SP_LOWER)
 			{
 				e.StyleIndex = "TimeLineTiers";
 				if (Convert.ToInt32(ActiveGanttCSACtl1.CurrentView) <= 4)

@@ -734,13 +734,13 @@ namespace RALRENO
 						{
 							// Images load from disk on every request, so these three files must
 							// exist under the application location or FromFile throws.
-							oRow.Node.Image = System.Drawing.Image.FromFile(Globals.g_GetAppLocation() + @"\WBS\folderclosed.gif");
-							oRow.Node.ExpandedImage = System.Drawing.Image.FromFile(Globals.g_GetAppLocation() + @"\WBS\folderopen.gif");
+							oRow.Node.Image = System.Drawing.Image.FromFile(Globals.g_GetAppLocation() + "/WBS/folderclosed.gif");
+							oRow.Node.ExpandedImage = System.Drawing.Image.FromFile(Globals.g_GetAppLocation() + "/WBS/folderopen.gif");
 							oRow.Node.StyleIndex = "NodeBold";
 						}
 						else
 						{
-							oRow.Node.Image = System.Drawing.Image.FromFile(Globals.g_GetAppLocation() + @"\WBS\modules.gif");
+							oRow.Node.Image = System.Drawing.Image.FromFile(Globals.g_GetAppLocation() + "/WBS/modules.gif");
 							oRow.Node.StyleIndex = "NodeRegular";
 						}
 					}
@@ -748,7 +748,7 @@ namespace RALRENO
 					else if((System.String)oDataReader["sTaskType"] == "A")
 					{
 						oRow.Node.StyleIndex = "NodeRegular";
-						oRow.Node.Image = System.Drawing.Image.FromFile(Globals.g_GetAppLocation() + @"\WBS\task.gif");
+						oRow.Node.Image = System.Drawing.Image.FromFile(Globals.g_GetAppLocation() + "/WBS/task.gif");
 						oRow.Node.CheckBoxVisible = true;
 					}
 
