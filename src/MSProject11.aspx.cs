@@ -472,6 +472,8 @@ namespace RALRENO
 			{
 				ActiveGanttCSACtl1.Clear();
 				InitializeAG();
+				// InitializeAG set view "5"; put back the view the user had.
+				RefreshViewState();
 			}
 
 			MP11_To_AG();

@@ -631,6 +631,8 @@ namespace RALRENO
             {
                 ActiveGanttCSACtl1.Clear();
                 InitializeAG();
+                // InitializeAG set view "5"; put back the view the user had.
+                RefreshViewState();
             }
             MP14_To_AG();
         }

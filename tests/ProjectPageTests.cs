@@ -66,14 +66,15 @@ namespace RALRENO.Tests
 		public void OpeningAnotherFileReplacesTheFirst(string sPage, string sVersion)
 		{
 			string sHtml = Open(sPage, "OfficeMove" + sVersion + ".xml");
+			sHtml = mp_oSite.Click(sPage, sHtml, "cmdZoomOut");
 			sHtml = mp_oSite.Click(sPage, sHtml, "cmdOpen", "Launch" + sVersion + ".xml");
 			string[] sRows = Site.Rows(sHtml);
 			Assert.Equal(new[] { "Write the copy", "Go live" }, sRows.Select(o => o.Split('|')[2]));
 			Assert.Contains("TaskStyle: Dave (", sRows[0]);
 			Assert.Contains("<div class='link'>after K1 FS</div>", sRows[1]);
 			Assert.Equal(2, sHtml.Split(new[] { "class='task'" }, 0).Length - 1);
-			Assert.Equal("5, from 2024-03-29 08:00", Site.View(sHtml));
-			// Later postbacks draw the file last opened.
+			// The view is kept, and later postbacks draw the file last opened.
+			Assert.Equal("4, from 2024-03-29 08:00", Site.View(sHtml));
 			sHtml = mp_oSite.Click(sPage, sHtml, "cmdZoomOut");
 			Assert.Equal(new[] { "Write the copy", "Go live" }, Site.Rows(sHtml).Select(o => o.Split('|')[2]));
 		}
