@@ -5,7 +5,6 @@ set -e
 src=$(cd "$(dirname "$0")/src" && pwd)
 port=${PORT:-8080}
 run=$(mktemp -d)
-trap 'rm -rf "$run"' EXIT
 
 # The WBS database, made anew from its script.
 rm -f "$src/App_Data/WBS.sdf"
@@ -37,5 +36,7 @@ http {
 CONF
 
 fastcgi-mono-server4 /applications=/:"$src" /socket=unix:"$run/fastcgi.sock" &
+# A background job ignores Ctrl+C, so the server is stopped when this script ends.
+trap 'kill $!; rm -rf "$run"' EXIT
 echo "Serving $src at http://127.0.0.1:$port/Default.aspx"
 nginx -e stderr -p "$run" -c "$run/nginx.conf"
