@@ -365,11 +365,11 @@ namespace AGCSA
 	{
 		public int Position, Width;
 		public E_SPLITTERTYPE Type;
-		public Dictionary<int, Color> Colors = new Dictionary<int, Color>();
+		Dictionary<int, Color> mp_oColors = new Dictionary<int, Color>();
 
 		public void SetColor(int lIndex, Color oColor)
 		{
-			Colors[lIndex] = oColor;
+			mp_oColors[lIndex] = oColor;
 		}
 	}
 
