@@ -93,7 +93,7 @@ namespace RALRENO
             sHTML += "<table class='ToolbarButton' cellpadding='0' cellspacing='0'><tr>";
 
             // Icon
-            sHTML += "<tr><td valign='center' align='center'>";
+            sHTML += "<td valign='center' align='center'>";
 
             Response.Write(sHTML);
         }
@@ -113,7 +113,7 @@ namespace RALRENO
             }
 
             // close
-            sHTML += "<td></tr></table>";
+            sHTML += "</td></tr></table>";
             sHTML += "</td>";
 
             // spacer

@@ -463,6 +463,11 @@ namespace RALRENO
 		/// </summary>
 		protected void cmdOpen_Click(object sender, ImageClickEventArgs e)
 		{
+			// An empty folder leaves nothing to open.
+			if (cboFile.SelectedItem == null)
+			{
+				return;
+			}
 			// The label keeps the chosen file across postbacks, so Page_Load can reload it. That
 			// gives a second load on this click, which is why the rows are cleared first.
 			lblFileName.Text = cboFile.SelectedItem.Text;

@@ -621,6 +621,11 @@ namespace RALRENO
         /// </summary>
         protected void cmdOpen_Click(object sender, ImageClickEventArgs e)
         {
+            // An empty folder leaves nothing to open.
+            if (cboFile.SelectedItem == null)
+            {
+                return;
+            }
             // Saving the name in the label lets later postbacks reload this same file.
             lblFileName.Text = cboFile.SelectedItem.Text;
             // The file is read here, before the chart is rebuilt, so MP14_To_AG works from the

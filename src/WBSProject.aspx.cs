@@ -311,7 +311,7 @@ namespace RALRENO
             // The blue percentage bar sits inside the task bar, which uses offsets of 5 and 10, so
             // the progress overlays the lower part of that bar.
             oStyle.OffsetTop = 8;
-            oStyle.OffsetBottom = 4;
+            oStyle.OffsetBottom = 10;
 			oStyle.SelectionRectangleStyle.Visible = true;
             oStyle.TextVisible = false;
 			oStyle.BackgroundMode = AGCSA.GRE_BACKGROUNDMODE.grcBMNone;
@@ -815,9 +815,12 @@ namespace RALRENO
 							}
 
 							// Count is used as the key of the most recently added percentage,
-							// because keys are 1-based and follow the order of addition. This only
-							// works if an Add ran just before it.
-							ActiveGanttCSACtl1.Percentages.Item(ActiveGanttCSACtl1.Percentages.Count.ToString()).AllowSize = false;
+							// because keys are 1-based and follow the order of addition. Only
+							// depths 0 and 1 added one above.
+							if(oRow.Node.Depth <= 1)
+							{
+								ActiveGanttCSACtl1.Percentages.Item(ActiveGanttCSACtl1.Percentages.Count.ToString()).AllowSize = false;
+							}
 						}
 						else
 						{
