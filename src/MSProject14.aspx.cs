@@ -507,7 +507,7 @@ namespace RALRENO
 
             for (x = 1; x <= oMP14.oTasks.Count; x++)
             {
-                oMPTask = (MSP2010.Task)oMP14.oTasks.Item(x.ToString());
+                oMPTask = oMP14.oTasks.Item(x.ToString());
                 // Rows, tasks and resources are all keyed "K" + UID, so assignments and links can
                 // find them by UID. The prefix keeps the string keys from being plain numbers,
                 // which are used as positions ("1", "2", ...) by the Item lookups below.
@@ -542,11 +542,11 @@ namespace RALRENO
 
             for (x = 1; x <= oMP14.oTasks.Count; x++)
             {
-                oMPTask = (MSP2010.Task)oMP14.oTasks.Item(x.ToString());
+                oMPTask = oMP14.oTasks.Item(x.ToString());
                 // Row x and task x are looked up by position, which holds only because both were
                 // added in the same order as oTasks in the loop above.
-                oAGRow = (AGCSA.clsRow)ActiveGanttCSACtl1.Rows.Item(x.ToString());
-                oAGTask = (AGCSA.clsTask)ActiveGanttCSACtl1.Tasks.Item(x.ToString());
+                oAGRow = ActiveGanttCSACtl1.Rows.Item(x.ToString());
+                oAGTask = ActiveGanttCSACtl1.Tasks.Item(x.ToString());
 
                 // A row with child nodes gets the summary bar style. All other rows, milestones
                 // included, get the plain task style.
@@ -572,10 +572,10 @@ namespace RALRENO
             MSP2010.Assignment oAssignment;
             for (x = 1; x <= oMP14.oAssignments.Count; x++)
             {
-                oAssignment = (MSP2010.Assignment)oMP14.oAssignments.Item(x.ToString());
+                oAssignment = oMP14.oAssignments.Item(x.ToString());
                 // Finds the chart task by the assignment's task UID. It relies on every assigned
                 // UID having been added as a task above.
-                oAGTask = (AGCSA.clsTask)ActiveGanttCSACtl1.Tasks.Item("K" + oAssignment.lTaskUID);
+                oAGTask = ActiveGanttCSACtl1.Tasks.Item("K" + oAssignment.lTaskUID);
 
                 // Resource names are appended only to tasks that have length, so milestone date
                 // labels stay as they are. Assignments with resource UID 0 or less add no name.
@@ -583,12 +583,12 @@ namespace RALRENO
                 {
                     if (oAGTask.Text.Length == 0)
                     {
-                        oAGTask.Text = ((MSP2010.Resource)oMP14.oResources.Item("K" + oAssignment.lResourceUID)).sName;
+                        oAGTask.Text = oMP14.oResources.Item("K" + oAssignment.lResourceUID).sName;
                     }
                     else
                     {
                         // Several resources on one task build a list, for example "Ann, Bob".
-                        oAGTask.Text = oAGTask.Text + ", " + ((MSP2010.Resource)oMP14.oResources.Item("K" + oAssignment.lResourceUID)).sName;
+                        oAGTask.Text = oAGTask.Text + ", " + oMP14.oResources.Item("K" + oAssignment.lResourceUID).sName;
                     }
                 }
             }
