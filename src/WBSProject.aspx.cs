@@ -75,7 +75,7 @@ namespace RALRENO
 			Globals.g_AddPopUp(cmdCodeBehind, Globals.sLW() + "Code.aspx?FILE=WBSProject.aspx.cs");
 
 			//Create the Home View components
-			AGCSA.DateTime oEndDate = new AGCSA.DateTime();
+			AGCSA.DateTime dtTimeLineStart = new AGCSA.DateTime();
 			AGCSA.clsStyle oStyle = null;
 			AGCSA.clsView oView = null;
 
@@ -461,7 +461,7 @@ namespace RALRENO
 			ActiveGanttCSACtl1.Rows.UpdateTree();
 
 			//start the timeline one month before the earliest start date
-			oEndDate = ActiveGanttCSACtl1.MathLib.DateTimeAdd(AGCSA.E_INTERVAL.grcMonth, -1, mp_dtStartDate);
+			dtTimeLineStart = ActiveGanttCSACtl1.MathLib.DateTimeAdd(AGCSA.E_INTERVAL.grcMonth, -1, mp_dtStartDate);
 
 			//Add Views        
 			oView = ActiveGanttCSACtl1.Views.Add(AGCSA.E_INTERVAL.grcHour, 24, E_TIERTYPE.common_AutomaticTier, E_TIERTYPE.common_AutomaticTier, E_TIERTYPE.common_AutomaticTier, "");
@@ -473,10 +473,10 @@ namespace RALRENO
 			oView.TimeLine.TierArea.LowerTier.Factor = 1;
 			oView.TimeLine.TierArea.LowerTier.Height = 17;
 			oView.TimeLine.TickMarkArea.Visible = false;
-			oView.TimeLine.TimeLineScrollBar.StartDate = oEndDate;
+			oView.TimeLine.TimeLineScrollBar.StartDate = dtTimeLineStart;
 			oView.TimeLine.TimeLineScrollBar.Enabled = true;
 			// The widest view has no visible timeline scroll bar, so it shows only what fits
-			// starting from oEndDate.
+			// starting from dtTimeLineStart.
 			oView.TimeLine.TimeLineScrollBar.Visible = false;
 			oView.TimeLine.TimeLineScrollBar.ScrollBar.StyleIndex = "ScrollBar";
 			oView.TimeLine.TimeLineScrollBar.ScrollBar.ArrowButtons.NormalStyleIndex = "ArrowButtons";
@@ -497,7 +497,7 @@ namespace RALRENO
 			oView.TimeLine.TierArea.LowerTier.Factor = 1;
 			oView.TimeLine.TierArea.LowerTier.Height = 17;
 			oView.TimeLine.TickMarkArea.Visible = false;
-			oView.TimeLine.TimeLineScrollBar.StartDate = oEndDate;
+			oView.TimeLine.TimeLineScrollBar.StartDate = dtTimeLineStart;
 			oView.TimeLine.TimeLineScrollBar.Interval = AGCSA.E_INTERVAL.grcHour;
 			oView.TimeLine.TimeLineScrollBar.Factor = 1;
 			// Scroll units are hours, with Factor 1. One arrow click moves 12 hours, one page
@@ -528,7 +528,7 @@ namespace RALRENO
 			oView.TimeLine.TierArea.LowerTier.Factor = 1;
 			oView.TimeLine.TierArea.LowerTier.Height = 17;
 			oView.TimeLine.TickMarkArea.Visible = false;
-			oView.TimeLine.TimeLineScrollBar.StartDate = oEndDate;
+			oView.TimeLine.TimeLineScrollBar.StartDate = dtTimeLineStart;
 			oView.TimeLine.TimeLineScrollBar.Interval = AGCSA.E_INTERVAL.grcHour;
 			oView.TimeLine.TimeLineScrollBar.Factor = 1;
 			// In the 6 hour view, an arrow click moves 6 hours and a page moves 480 hours, which
