@@ -38,9 +38,9 @@ namespace RALRENO
 		public void GetTitle()
 		{
 
-			string pb = "";
-			pb += "Microsoft Project 2003 and ActiveGanttCSA Integration Example";
-			Response.Write(pb);
+			string sHTML = "";
+			sHTML += "Microsoft Project 2003 and ActiveGanttCSA Integration Example";
+			Response.Write(sHTML);
 		}
 
 		protected void Page_Load(object sender,System.EventArgs e)
