@@ -4,7 +4,7 @@ namespace RALRENO
 	{
 		/// <summary>
 		/// The WBS database that ships with the site: App_Data/WBS.sdf, made from App_Data/WBS.sql
-		/// by the build.
+		/// by start.sh.
 		/// </summary>
 		public static string g_GetConnectionString()
 		{
