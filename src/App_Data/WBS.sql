@@ -1,4 +1,4 @@
--- The WBS database that WBSProject.aspx reads. The build makes App_Data/WBS.sdf from this script
+-- The WBS database that WBSProject.aspx reads. start.sh makes App_Data/WBS.sdf from this script
 -- with sqlite3. lType is the chart's E_CONSTRAINTTYPE (0 FS, 1 SS, 2 FF, 3 SF); lLagInterval its
 -- E_INTERVAL (0 hour, 1 day, 2 month, 3 quarter).
 CREATE TABLE tb_DorleRen (lTaskID INT PRIMARY KEY, sDescription NVARCHAR(100), sTaskType NCHAR(1), lDepth INT,
